@@ -1,0 +1,21 @@
+/*
+ * Carries the table prefix and schema for the model mapping and passes both unchanged to ABP's
+ * base options.
+ */
+using Volo.Abp.EntityFrameworkCore.Modeling;
+
+namespace Zalvotia.Ics.Stretch.EntityFrameworkCore;
+
+public class StretchModelBuilderConfigurationOptions : AbpModelBuilderConfigurationOptions
+{
+    public StretchModelBuilderConfigurationOptions(
+    string tablePrefix = "",
+    string schema = null)
+    : base(
+        tablePrefix,
+        schema
+    )
+    {
+
+    }
+}
