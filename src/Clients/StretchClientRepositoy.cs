@@ -17,6 +17,9 @@ namespace Zalvotia.Ics.Stretch.Clients
 {
     public static class StretchClientEfCoreQueryableExtensions
     {
+        /// <summary>
+        /// The include flag has no effect; the queryable is returned as is.
+        /// </summary>
         public static IQueryable<StretchClient> IncludeDetails(this IQueryable<StretchClient> queryable, bool include = true)
         {
             // With either flag value, the query is returned unchanged.
@@ -37,6 +40,11 @@ namespace Zalvotia.Ics.Stretch.Clients
         {
 
         }
+
+        /// <summary>
+        /// Returns null when no client has this device number. With duplicates, the first row found
+        /// is returned.
+        /// </summary>
         public async Task<StretchClient> GetAsync(string deviceNo)
         {
             // The tenant filter is off only inside this block, so a device registered under any
@@ -48,10 +56,15 @@ namespace Zalvotia.Ics.Stretch.Clients
             }
         }
 
+        /// <summary>
+        /// Loads every client entity only to read its device number, so the cost grows with the
+        /// table size.
+        /// </summary>
         public async Task<string[]> GetDeviceNoArrayAsync()
         {
             // Loads whole client entities under the active filters, then projects their device
             // numbers in memory. An empty table gives an empty array.
+            // The coalesce never applies because ToArray does not return null.
             var clients = await GetListAsync();
             return clients.Select(item => item.DeviceNo).ToArray() ?? Array.Empty<string>();
         }

@@ -11,9 +11,10 @@ using Zalvotia.Ics.Stretch.Records;
 namespace Zalvotia.Ics.Stretch.EntityFrameworkCore;
 
 /// <summary>
-/// This name must match the one on the concrete context so both resolve to the same database.
+/// This name must match the one on the concrete context so both resolve to the same database, and
+/// repositories that resolve this interface use the same connection.
 /// </summary>
-[ConnectionStringName("Stretch")]
+[ConnectionStringName(StretchDbProperties.ConnectionStringName)]
 public interface IStretchDbContext : IEfCoreDbContext
 {
     DbSet<StretchRecord> StretchRecords { get; set; }

@@ -10,7 +10,10 @@ using Zalvotia.Ics.Stretch.Records;
 
 namespace Zalvotia.Ics.Stretch.EntityFrameworkCore;
 
-[ConnectionStringName("Stretch")]
+/// <summary>
+/// Must name the same connection string as the interface so both resolve to the same database.
+/// </summary>
+[ConnectionStringName(StretchDbProperties.ConnectionStringName)]
 public class StretchDbContext : AbpDbContext<StretchDbContext>, IStretchDbContext
 {
     public DbSet<StretchRecord> StretchRecords { get; set; }

@@ -16,6 +16,8 @@ public static class StretchDbContextModelCreatingExtensions
         this ModelBuilder builder,
         Action<StretchModelBuilderConfigurationOptions> optionsAction = null)
     {
+        // Throws at once on a null builder rather than failing later inside the entity
+        // configuration.
         Check.NotNull(builder, nameof(builder));
 
         var options = new StretchModelBuilderConfigurationOptions(StretchDbProperties.DbTablePrefix, StretchDbProperties.DbSchema);
@@ -27,10 +29,28 @@ public static class StretchDbContextModelCreatingExtensions
 
         builder.Entity<StretchRecord>(b =>
         {
+            // With a prefix of "Ics", for example, the table becomes "IcsStretchRecords" in the
+            // configured schema.
             b.ToTable(options.TablePrefix + "StretchRecords", options.Schema);
 
             // Applies ABP's conventions to the properties inherited from the entity's base class.
+            // Must run before the property limits below so the framework's convention mappings do
+            // not replace them.
             b.ConfigureByConvention();
+
+            // The device and bridge numbers here must fit the 64-character columns, the same
+            // length used by the lookup fields in details.
+            b.Property(x => x.DeviceNo).HasMaxLength(64);
+            b.Property(x => x.ContractingUnit).HasMaxLength(1024);
+            b.Property(x => x.SupervisionUnit).HasMaxLength(1024);
+            b.Property(x => x.Project).HasMaxLength(1024);
+            b.Property(x => x.Engineering).HasMaxLength(1024);
+            b.Property(x => x.BridgeNo).HasMaxLength(64);
+            b.Property(x => x.Strength).HasMaxLength(64);
+            b.Property(x => x.CloserName).HasMaxLength(64);
+            b.Property(x => x.Reason).HasMaxLength(1024);
+            b.Property(x => x.TreatmentMethod).HasMaxLength(1024);
+            b.Property(x => x.Result).HasMaxLength(1024);
 
             // These indexes serve tenant filtering and record searches by time, qualification and
             // bridge.
@@ -44,6 +64,11 @@ public static class StretchDbContextModelCreatingExtensions
             b.ToTable(options.TablePrefix + "StretchDetails", options.Schema);
 
             b.ConfigureByConvention();
+
+            b.Property(x => x.DeviceNo).HasMaxLength(64);
+            b.Property(x => x.BridgeNo).HasMaxLength(64);
+            b.Property(x => x.HoleLocation).HasMaxLength(64);
+            b.Property(x => x.Hole).HasMaxLength(64);
 
             b.HasIndex(x => x.TenantId);
             // This index serves the lookup of all details for one record in the detail repository.

@@ -8,6 +8,10 @@ namespace Zalvotia.Ics.Stretch.EntityFrameworkCore;
 
 public class StretchModelBuilderConfigurationOptions : AbpModelBuilderConfigurationOptions
 {
+    /// <summary>
+    /// An empty prefix and a null schema leave table names bare and in the provider's default
+    /// schema.
+    /// </summary>
     public StretchModelBuilderConfigurationOptions(
     string tablePrefix = "",
     string schema = null)

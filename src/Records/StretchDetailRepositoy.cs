@@ -16,6 +16,10 @@ namespace Zalvotia.Ics.Stretch.Records
 {
     public static class StretchDetailEfCoreQueryableExtensions
     {
+        /// <summary>
+        /// The include flag has no effect; the query comes back unchanged because this entity has
+        /// no navigation properties to load.
+        /// </summary>
         public static IQueryable<StretchDetail> IncludeDetails(this IQueryable<StretchDetail> queryable, bool include = true)
         {
             if (!include)
@@ -35,10 +39,16 @@ namespace Zalvotia.Ics.Stretch.Records
         {
 
         }
+
+        /// <summary>
+        /// Returns every detail row for one record in no set order, and an empty list when the
+        /// record has none.
+        /// </summary>
         public async Task<List<StretchDetail>> GetAllList(Guid recordId)
         {
             var x = await GetQueryableAsync();
-            // ToList runs the query synchronously. A record with no details gives an empty list.
+            // ToList runs the query synchronously, so the database round trip blocks the calling
+            // thread. A record with no details gives an empty list.
             return x.Where(x => x.RecordId == recordId).ToList();
         }
         public async Task<StretchDetail> GetAsync(string deviceNo, string bridgeNo, string holeLocation)

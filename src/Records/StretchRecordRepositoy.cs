@@ -14,6 +14,9 @@ namespace Zalvotia.Ics.Stretch.Records
 {
     public static class StretchRecordEfCoreQueryableExtensions
     {
+        /// <summary>
+        /// The include flag has no effect; the queryable is passed through unchanged.
+        /// </summary>
         public static IQueryable<StretchRecord> IncludeDetails(this IQueryable<StretchRecord> queryable, bool include = true)
         {
             if (!include)
@@ -32,6 +35,11 @@ namespace Zalvotia.Ics.Stretch.Records
         {
 
         }
+
+        /// <summary>
+        /// Matches only on device and bridge and returns null when nothing is found. If a pair
+        /// matches several records, the one returned is arbitrary.
+        /// </summary>
         public async Task<StretchRecord> GetAsync(string deviceNo, string bridgeNo)
         {
             var x = await GetQueryableAsync();

@@ -1,0 +1,8 @@
+using System;
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.Stretch.Records;
+
+public interface IStretchTemporaryDetailRepository : IRepository<StretchTemporaryDetail, Guid>
+{
+}
