@@ -1,28 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
-using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
-using Volo.Abp.EntityFrameworkCore;
-using Volo.Abp.Modularity;
-using Zalvotia.Ics.Stretch.EntityFrameworkCore;
+using Zalvotia.Ics.Stretch.Example;
 
 namespace Zalvotia.Ics.Stretch.Tests;
 
-[DependsOn(typeof(StretchEntityFrameworkCoreModule))]
-public class StretchTestModule : AbpModule
-{
-    public override void ConfigureServices(ServiceConfigurationContext context)
-    {
-        Configure<AbpDbContextOptions>(options =>
-            options.Configure((builder, connectionString) => builder.UseSqlite(connectionString)));
-    }
-}
-
-/// <summary>Starts the application over a new SQLite file, with the schema created, and gives a scope.</summary>
+/// <summary>Starts the example's application over a new SQLite file and gives a scope.</summary>
 public sealed class StretchTestApplication : IDisposable
 {
     private readonly string _file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
@@ -32,16 +17,8 @@ public sealed class StretchTestApplication : IDisposable
     public static async Task<StretchTestApplication> StartAsync()
     {
         var test = new StretchTestApplication();
-        var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-        {
-            ["ConnectionStrings:" + StretchDbProperties.ConnectionStringName] = "Data Source=" + test._file,
-            ["Abp:Telemetry:IsEnabled"] = "false"
-        }).Build();
-        test._application = await AbpApplicationFactory.CreateAsync<StretchTestModule>(
-            options => options.Services.ReplaceConfiguration(configuration));
-        await test._application.InitializeAsync();
+        test._application = await StretchExampleModule.StartAsync(test._file);
         test._scope = test._application.ServiceProvider.CreateScope();
-        await test.Get<StretchDbContext>().Database.EnsureCreatedAsync();
         return test;
     }
 
