@@ -111,7 +111,7 @@ namespace Volo.Abp.EntityFrameworkCore
         /// <summary>The repository answers for each interface it implements, IRepository among them.</summary>
         public void AddRepository<TEntity, TRepository>() where TRepository : class
         {
-            foreach (var type in typeof(TRepository).GetInterfaces().Append(typeof(TRepository)))
+            foreach (var type in typeof(TRepository).GetInterfaces())
             {
                 _services.AddTransient(type, CreateRepository<TRepository>);
             }
