@@ -46,17 +46,17 @@ namespace Zalvotia.Ics.Stretch.Records
         /// </summary>
         public async Task<List<StretchDetail>> GetAllList(Guid recordId)
         {
-            var x = await GetQueryableAsync();
+            var queryable = await GetQueryableAsync();
             // ToList runs the query synchronously, so the database round trip blocks the calling
             // thread. A record with no details gives an empty list.
-            return x.Where(x => x.RecordId == recordId).ToList();
+            return queryable.Where(x => x.RecordId == recordId).ToList();
         }
         public async Task<StretchDetail> GetAsync(string deviceNo, string bridgeNo, string holeLocation)
         {
-            var x = await GetQueryableAsync();
+            var queryable = await GetQueryableAsync();
             // Returns null when nothing matches. With no ordering, if several rows share the
             // device, bridge and hole, which one is returned is not fixed.
-            return x.FirstOrDefault(x => (x.DeviceNo == deviceNo && x.BridgeNo == bridgeNo && x.HoleLocation == holeLocation));
+            return queryable.FirstOrDefault(x => (x.DeviceNo == deviceNo && x.BridgeNo == bridgeNo && x.HoleLocation == holeLocation));
         }
     }
 }

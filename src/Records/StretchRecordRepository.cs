@@ -42,11 +42,11 @@ namespace Zalvotia.Ics.Stretch.Records
         /// </summary>
         public async Task<StretchRecord> GetAsync(string deviceNo, string bridgeNo)
         {
-            var x = await GetQueryableAsync();
+            var queryable = await GetQueryableAsync();
             // Returns null when no record matches. With no ordering, if several records share the
             // pair, which one is returned is not fixed. The bridge number column is indexed in the
             // model.
-            return x.FirstOrDefault(x => (x.DeviceNo == deviceNo &&x.BridgeNo== bridgeNo));
+            return queryable.FirstOrDefault(x => (x.DeviceNo == deviceNo &&x.BridgeNo== bridgeNo));
         }
     }
 }
