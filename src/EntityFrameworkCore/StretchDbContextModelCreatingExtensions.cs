@@ -4,6 +4,7 @@
  * action may then change them before any entity is mapped.
  */
 using System;
+using Zalvotia.Ics.Stretch.Clients;
 using Zalvotia.Ics.Stretch.Records;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp;
@@ -74,7 +75,7 @@ public static class StretchDbContextModelCreatingExtensions
             // This index serves the lookup of all details for one record in the detail repository.
             b.HasIndex(x => x.RecordId);
         });
-        builder.Entity<Clients.StretchClient>(b =>
+        builder.Entity<StretchClient>(b =>
         {
             b.ToTable(options.TablePrefix + "StretchClients", options.Schema);
 
